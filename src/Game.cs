@@ -49,9 +49,8 @@ public class Game : MonoBehaviour
 				levels[currentLevel].SetActive(false);
 				currentLevel++;
 				currentLevelScore = 0;
-				// Unlock key is the new zero-based index, which equals the cleared level's
-				// one-based number plus one, matching the button label of the next level.
-				PlayerPrefs.SetInt(currentLevel.ToString() , 1);
+				// Unlock key is the next level's one-based number, matching its button label.
+				PlayerPrefs.SetInt((currentLevel + 1).ToString() , 1);
 				paused = true;
 				nextLevel.SetActive(true);
 			}
