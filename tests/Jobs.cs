@@ -67,7 +67,7 @@ public class Jobs
 		var body = Get<Rigidbody2D>("bubble1");
 		var drift = body.velocity;
 		Do("tap bubble1");
-		Assert.True(body.velocity != drift);
+		Assert.True(body.velocity != drift && GameTools.score == 0);
 		Do("tap bubble1", "tap bubble1", "wait 0.3");
 		Assert.Equal(10, GameTools.score);
 		Assert.Equal(1, Game.currentLevelScore);
