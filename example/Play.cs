@@ -40,7 +40,6 @@ public static class Play
 	{
 		var words = line.Trim().Split(' ', 2);
 		var name = words.Length > 1 ? words[1] : "";
-		var target = GameObject.Find(name);
 		if(line == "show")
 			Show(null, "");
 		else if(words[0] == "wait" && float.TryParse(name, out var seconds))
@@ -52,7 +51,7 @@ public static class Play
 			Engine.Frame();
 			Input.down = null;
 		}
-		else if(words[0] == "tap" && target != null && target.GetComponent<Collider2D>()?.enabled != false)
+		else if(words[0] == "tap" && GameObject.Find(name) is GameObject target && target.GetComponent<Collider2D>()?.enabled != false)
 		{
 			target.SendMessage("OnMouseDown");
 			target.SendMessage("OnClick");
