@@ -14,12 +14,11 @@ public class Scaler : MonoBehaviour {
 	{
 		// Ratio of the design resolution; both sizes must be non-zero to avoid division by zero.
 		float edithorRatio = edithorWidth / edithorHeight;
-		float realRatio = (float)Screen.width / (float)Screen.height;
+		float realRatio = (float)Screen.width / Screen.height;
 		
 		scaleX = Screen.width / edithorWidth;
 		
-		// Local shadows the static field; it is copied to Scaler.commonScale below.
-		float commonScale = edithorRatio > realRatio ? 1 : realRatio / edithorRatio;
+		commonScale = edithorRatio > realRatio ? 1 : realRatio / edithorRatio;
 
 		if(!background)
 		{
@@ -35,7 +34,6 @@ public class Scaler : MonoBehaviour {
 			transform.position = new Vector3(transform.position.x * realRatio / edithorRatio , transform.position.y);
 		}
 
-		Scaler.commonScale = commonScale;
 		enabled = false;
 	}
 }
