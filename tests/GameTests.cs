@@ -2,12 +2,12 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, played through the start's scenes and commands.
-public class Jobs
+// One test for each thing the game does, played through the start's scenes and commands.
+public class GameTests
 {
 	StringWriter output = new StringWriter();
 
-	public Jobs()
+	public GameTests()
 	{
 		File.Delete(PlayerPrefs.file);
 		GameTools.score = Game.currentLevel = Game.currentLevelScore = 0;
